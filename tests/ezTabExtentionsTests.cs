@@ -11,14 +11,13 @@ namespace ezZPExtentions.Tests
 	public class ezTabExtentionsTests
 	{
 		readonly Tab tab = new Tab();
-		readonly string first;
 
 		public ezTabExtentionsTests()
 		{
 			string folder = Directory.CreateTempSubdirectory().FullName;
 			File.WriteAllText(Path.Combine(folder, "first.html"), "<a href='second.html'><b>Next</b></a><p>one</p><p>two</p>");
 			File.WriteAllText(Path.Combine(folder, "second.html"), "<h1>Second</h1>");
-			first = new Uri(Path.Combine(folder, "first.html")).AbsoluteUri;
+			string first = new Uri(Path.Combine(folder, "first.html")).AbsoluteUri;
 			tab.NavigateWait(first, 0);
 		}
 
